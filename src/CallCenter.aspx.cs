@@ -106,6 +106,8 @@ namespace CarCare
 		void cmdLoad_Click(object sender, System.EventArgs e)
 		{
 			string output;
+			lstUnattended.Items.Clear();
+			lstPending.Items.Clear();
 			XmlTextReader reader = new XmlTextReader ("C:\\Jalvoro\\Calls.xml");
 			reader.XmlResolver = null;
 			reader.MoveToContent();

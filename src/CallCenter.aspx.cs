@@ -31,6 +31,7 @@ namespace CarCare
 		protected System.Web.UI.MobileControls.Form frmUnattended;
 		protected System.Web.UI.MobileControls.Command cmdUpdate;
 		protected System.Web.UI.MobileControls.Form frmSelectOption;
+		private static object callsLock = new object();
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -154,23 +155,28 @@ namespace CarCare
 		}
 		void cmdAcceptCall_Click(object sender, System.EventArgs e)
 		{
-			StreamReader strmRead = new StreamReader ( "C:\\Jalvoro\\Calls.xml");
-			string output = strmRead.ReadToEnd();
-			strmRead.Close();
-			string temp;
-			int startIndex;
-			for(int i=0;i<this.lstUnattended.Items.Count;i++)
-				if(this.lstUnattended.Items[i].Selected)
-				{
-					temp= this.lstUnattended.Items[i].Text;
-					temp= temp.Substring(0,4);
-					startIndex = output.IndexOf(temp);
-					output= output.Remove(startIndex+14,10);
-					output= output.Insert(startIndex+14, "Pending");
-				}
-			StreamWriter writer = new StreamWriter("C:\\Jalvoro\\Calls.xml");
-			writer.Write(output);
-			writer.Close();
+			lock(callsLock)
+			{
+				StreamReader strmRead = new StreamReader ( "C:\\Jalvoro\\Calls.xml");
+				string output = strmRead.ReadToEnd();
+				strmRead.Close();
+				string temp;
+				int startIndex;
+				for(int i=0;i<this.lstUnattended.Items.Count;i++)
+					if(this.lstUnattended.Items[i].Selected)
+					{
+						temp= this.lstUnattended.Items[i].Text;
+						temp= temp.Substring(0,4);
+						startIndex = output.IndexOf("id=\"" + temp + "\" status=\"Unattended\"");
+						if(startIndex<0)
+							continue;
+						output= output.Remove(startIndex+18,10);
+						output= output.Insert(startIndex+18, "Pending");
+					}
+				StreamWriter writer = new StreamWriter("C:\\Jalvoro\\Calls.xml");
+				writer.Write(output);
+				writer.Close();
+			}
 			this.lstUnattended.Items.Clear();
 			// update unattended listbox
 			string output2;
@@ -198,23 +204,28 @@ namespace CarCare
 		}
 		void cmdUpdate_Click(object sender, System.EventArgs e)
 		{
-			StreamReader strmRead = new StreamReader ( "C:\\Jalvoro\\Calls.xml");
-			string output = strmRead.ReadToEnd();
-			strmRead.Close();
-			string temp;
-			int startIndex;
-			for(int i=0;i<this.lstPending.Items.Count;i++)
-				if(this.lstPending.Items[i].Selected)
-				{
-					temp= this.lstPending.Items[i].Text;
-					temp= temp.Substring(0,4);
-					startIndex = output.IndexOf(temp);
-					output= output.Remove(startIndex+14,7);
-					output= output.Insert(startIndex+14, "Complete");
-				}
-			StreamWriter writer = new StreamWriter("C:\\Jalvoro\\Calls.xml");
-			writer.Write(output);
-			writer.Close();
+			lock(callsLock)
+			{
+				StreamReader strmRead = new StreamReader ( "C:\\Jalvoro\\Calls.xml");
+				string output = strmRead.ReadToEnd();
+				strmRead.Close();
+				string temp;
+				int startIndex;
+				for(int i=0;i<this.lstPending.Items.Count;i++)
+					if(this.lstPending.Items[i].Selected)
+					{
+						temp= this.lstPending.Items[i].Text;
+						temp= temp.Substring(0,4);
+						startIndex = output.IndexOf("id=\"" + temp + "\" status=\"Pending\"");
+						if(startIndex<0)
+							continue;
+						output= output.Remove(startIndex+18,7);
+						output= output.Insert(startIndex+18, "Complete");
+					}
+				StreamWriter writer = new StreamWriter("C:\\Jalvoro\\Calls.xml");
+				writer.Write(output);
+				writer.Close();
+			}
 			this.lstPending.Items.Clear();
 			// update pending listbox
 			string output2;

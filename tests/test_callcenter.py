@@ -59,11 +59,15 @@ class CallCenterTest(unittest.TestCase):
 		self.assertEqual(options(page, "lstPending"), ["1002: Battery will not hold a charge", "1005: Windscreen chipped"])
 
 	def test_accept_call(self):
-		page = post(self.view("viewUnattended"), lstUnattended="1001: Flat tyre on the ring road", cmdAcceptCall="Accept")
-		self.assertEqual(options(page, "lstUnattended"), ["1003: Engine warning light is on"])
-		self.assertIn('id="1001" status="Pending"', pathlib.Path(CALLS).read_text())
+		viewed = self.view("viewUnattended")
+		for _ in range(2): # then again from a page that still lists the accepted call
+			page = post(viewed, lstUnattended="1001: Flat tyre on the ring road", cmdAcceptCall="Accept")
+			self.assertEqual(options(page, "lstUnattended"), ["1003: Engine warning light is on"])
+			self.assertIn('id="1001" status="Pending">', pathlib.Path(CALLS).read_text())
 
 	def test_complete_call(self):
-		page = post(self.view("viewPending"), lstPending="1002: Battery will not hold a charge", cmdUpdate="Complete")
-		self.assertEqual(options(page, "lstPending"), ["1005: Windscreen chipped"])
-		self.assertIn('id="1002" status="Complete"', pathlib.Path(CALLS).read_text())
+		viewed = self.view("viewPending")
+		for _ in range(2): # then again from a page that still lists the completed call
+			page = post(viewed, lstPending="1002: Battery will not hold a charge", cmdUpdate="Complete")
+			self.assertEqual(options(page, "lstPending"), ["1005: Windscreen chipped"])
+			self.assertIn('id="1002" status="Complete">', pathlib.Path(CALLS).read_text())
